@@ -1,0 +1,22 @@
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+
+
+public class Splash : MonoBehaviour
+{
+
+		void Start ()
+		{
+	
+		}
+			
+		void Update ()
+		{
+			if (Time.realtimeSinceStartup >= 3)
+			{
+				Destroy(gameObject);
+			}
+		}
+
+	}
