@@ -1,0 +1,33 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class ScriptTests
+{
+	[Fact]
+	public void ActiveControlChangesAndReportsActive()
+	{
+		Host.AddScene("Test", () => new GameObject("Box").AddComponent<ActiveControl>());
+		Host.Start("Test");
+		ActiveControl box = GameObject.Find("Box").GetComponent<ActiveControl>();
+		box.ChangeActive();
+		Assert.False(box.Status());
+		Assert.Null(GameObject.Find("Box"));
+		box.ChangeActive();
+		Assert.True(box.Status());
+	}
+
+	[Fact]
+	public void GoogleAnalyticsBuildsTheTrackingUrlOnlyOnceSet()
+	{
+		Assert.Null(GoogleAnalytics.LogEvent("Menu"));
+		GoogleAnalytics.Settings("UA-1", "catorize.example");
+		string url = GoogleAnalytics.LogEvent("Menu", "Button", "Click", "Rate", 5);
+		Assert.StartsWith("http://www.google-analytics.com/__utm.gif?", url);
+		Assert.Contains("utmhn=catorize.example", url);
+		Assert.Contains("utme=5(Button*Click*Rate)(5)", url);
+		Assert.Contains("utmt=event", url);
+		GoogleAnalytics.Settings("UA-1", string.Empty);
+	}
+}
