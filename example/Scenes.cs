@@ -122,12 +122,12 @@ public static class Scenes
 		settings.parent.gameObject.AddComponent<MenuUniversal>();
 		settings.localPosition = new Vector3(0, 0, 50);
 		Button("Button:BackSettings", settings, -400, -300);
-		for (int i = 1; i <= 7; i++) Switch("Active", Box("Checkbox." + i, settings, 0, 280 - 70 * i, 40, 40).transform);
+		for (int i = 1; i <= 7; i++) Switch("Active", Box("Checkbox." + i, settings, -300, 300 - 60 * i, 40, 40).transform);
 
 		Transform sharing = Switch("Menu:Sharing", Make("Camera:Sharing", null, 0, 3000, -100, typeof(MenuCamera)).transform).transform;
 		sharing.localPosition = new Vector3(0, 0, 50);
 		Button("Button:BackSharing", sharing, -400, -300);
-		for (int i = 1; i <= 11; i++) Box("Button:" + i, sharing, -300 + 100 * ((i - 1) % 6), 150 - 100 * ((i - 1) / 6), 80, 40);
+		for (int i = 1; i <= 11; i++) Box("Button:" + i, sharing, 100 + 100 * ((i - 1) % 3), 200 - 100 * ((i - 1) / 3), 80, 40);
 
 		if (debugStart) Make("LoadLvl", null, 0, 0, 0, typeof(LoadLvl));
 	}
@@ -211,7 +211,7 @@ public static class Scenes
 			score.AddComponent<ScoreBall>();
 		}
 
-		Box("Spike", null, 280, -95, 20, 10, "Spike", true);
+		Box("Spike", null, -200, -95, 10, 10, "Spike", true);
 		GameObject spider = Box("Spider", null, 100, -85, 16, 10, "Spider", true);
 		spider.AddComponent<Spider>();
 		Make("Body", spider.transform, 0, 0, 0, typeof(SpiderBody));
@@ -228,7 +228,7 @@ public static class Scenes
 		for (int i = 1; i <= 4; i++) Switch("eye" + i, frogBody);
 		Switch("body2", frog);
 		Box("Water", Make("Lake", null, -250, -85, 0).transform, 0, 0, 60, 30, "Water", true).AddComponent<Water>();
-		Box("Sand", null, -40, -95, 30, 10, "Sand", true);
+		Box("Sand", null, -90, -95, 30, 10, "Sand", true);
 		Transform fish = Make("Fish", null, -250, -85, 5, typeof(Fish)).transform;
 		Switch("Stay", fish);
 		Switch("Go", fish);

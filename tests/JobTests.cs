@@ -1,0 +1,152 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// one short test a job of shared/JOBS.md, played from the start
+public class JobTests : Play
+{
+	[Fact]
+	public void StartBootsMainOnceAndShowsTheMenu()
+	{
+		Game.Start("Preload");
+		Do("wait 2.9");
+		Assert.Equal("Main", Application.loadedLevelName);
+		Assert.Contains("Flurry: StartSession", Log);
+		Assert.Contains("Burstly: createInterstitialPlacement", Log);
+		Assert.True(Find("Audio/Background").GetComponent<AudioSource>().isPlaying);
+		Assert.NotNull(Find("Scene:Main"));
+		Assert.Null(Find("Scene:Levels"));
+		Assert.NotNull(Find("Splash"));
+		Do("wait 0.2");
+		Assert.Null(Find("Splash"));
+
+		Application.LoadLevel("Main");
+		Do("wait 0.1");
+		Assert.Single(Host.Objects, go => go.name == "Main");
+		Assert.NotNull(Find("Scene:Levels"));
+	}
+
+	[Fact]
+	public void IntroComicShowsItsFramesAndEndComicFollowsLocationFive()
+	{
+		Game.Start("Preload");
+		Do("wait 3.1");
+		Assert.NotNull(Find("Comix/ComixStart1"));
+		Do("wait 3");
+		Assert.Null(Find("Comix/ComixStart1"));
+		Assert.NotNull(Find("Comix/ComixStart2"));
+		Do("wait 3");
+		Assert.Null(Find("Comix/ComixStart2"));
+		Assert.Null(Find("Comix/BlackBack"));
+
+		for (int l = 1; l <= 4; l++) for (int n = 1; n <= 16; n++) Main.iSave[l, n] = 5;
+		Main.thisLocations = 5;
+		Do("click Button:Levels", "wait 3", "click Level.5-16", "wait 0.5");
+		Win();
+		Do("click Button:Next", "wait 0.1");
+		Assert.True(Main.ShowEndComix);
+		Assert.NotNull(Find("Comix/ComixEnd1"));
+		Assert.Equal(Main.fComingSoonX, Find("Comix/ComixEnd1").transform.position.x);
+		Do("wait 3.1");
+		Assert.NotNull(Find("Comix/ComixEnd2"));
+		Do("wait 3.1");
+		Assert.NotNull(Find("Comix/ComixEnd3"));
+		Do("wait 3.1");
+		Assert.Null(Find("Comix/ComixEnd3"));
+		Assert.False(Main.ShowEndComix);
+	}
+
+	[Fact]
+	public void MainMenuButtonsHoverAndOpenTheirPages()
+	{
+		Menu();
+		Do("move Button:Rate", "wait 0.1");
+		Assert.NotNull(Find("Button:Rate/hover"));
+		Assert.Null(Find("Button:Levels/hover"));
+		foreach (string button in new[] { "Rate", "Facebook", "Twitter" }) Do("click Button:" + button);
+		Assert.Contains("[url] " + Main.urlMarket, Log);
+		Assert.Contains("ALCloud: Event GotoMarket", Log);
+		Assert.Contains("[url] " + Main.urlFacebook, Log);
+		Assert.Contains("ALCloud: Event GotoSocial Twitter", Log);
+		Do("click Button:Sharing");
+		Assert.NotNull(Find("Menu:Sharing"));
+		Do("click Button:BackSharing", "click Button:Settings");
+		Assert.NotNull(Find("Menu:Settings"));
+		Do("click Button:BackSettings", "click Button:Levels");
+		Assert.Equal("Scene:Levels", Main.MenuState);
+		Do("click Button:Back", "wait 0.3", "click Button:Quit");
+		Assert.Contains("[quit]", Log);
+		Assert.True(Host.hasQuit);
+	}
+
+	[Fact]
+	public void SettingsAreTickedSavedAndTurnedOffAtTheNextStart()
+	{
+		Menu();
+		Do("click Button:Settings", "click Checkbox.5", "click Checkbox.6", "click Checkbox.2");
+		Assert.Null(Find("Checkbox.5/Active"));
+		Assert.NotNull(Find("Checkbox.2/Active"));
+		Assert.False(Find("Audio/Background").GetComponent<AudioSource>().isPlaying);
+		Assert.Equal("false", PlayerPrefs.GetString("bSettingSound"));
+		Assert.Equal("true", PlayerPrefs.GetString("bSettingColors"));
+		Do("click Button:BackSettings", "quit");
+		Assert.NotNull(Find("Scene:Main"));
+
+		Main.bSettingSound = Main.bSettingMusic = true;
+		Game.Start("Preload");
+		Do("wait 0.1");
+		Assert.False(Main.bSettingSound);
+		Assert.False(Main.bSettingMusic);
+		Assert.False(Find("Audio/Background").GetComponent<AudioSource>().isPlaying);
+	}
+
+	[Fact]
+	public void SharingButtonsOpenTheirUrls()
+	{
+		Menu();
+		Do("click Button:Sharing", "click Button:1", "click Button:11", "click Button:BackSharing");
+		Assert.Contains("[url] " + Main.urlSharing[1], Log);
+		Assert.Contains("[url] " + Main.urlSharing[11], Log);
+		Assert.Contains("ALCloud: Event GotoSharing 11=", Log);
+		Assert.NotNull(Find("Scene:Main"));
+	}
+
+	[Fact]
+	public void LevelSelectShowsProgressStarsAndLoadsALevel()
+	{
+		Main.iSave[1, 1] = 5;
+		Main.iSave[1, 2] = 3;
+		Menu();
+		Do("click Button:Levels", "wait 0.5");
+		Assert.Equal("4/240", Find("Text:Progress").GetComponent<TextMesh>().text);
+		Assert.NotNull(Find("Level.1-1/level_open/star:3/star"));
+		Assert.NotNull(Find("Level.1-2/level_open/star:1/star"));
+		Assert.Null(Find("Level.1-2/level_open/star:2/star"));
+		Assert.Equal("Need 16+ Stars", Find("Locked.2/Text:Need").GetComponent<TextMesh>().text);
+		Do("click next", "wait 3");
+		Assert.Equal(2, Main.thisLocations);
+		Assert.NotNull(Find("Navigation/page2/active"));
+		Assert.True(Find("Camera/Backs/2").renderer.material.color.a > 0.2f);
+		Do("click prev", "wait 3", "click Level.1-2");
+		Assert.Equal("Level.1-2", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void PlayingALevelAimsLaunchesCollectsAndWinsThreeStars()
+	{
+		Level("Level.1-1");
+		Assert.Equal(3, LoadVars.intScoreLvl);
+		Vector3 cat = Game.ScreenPoint(Find("Player").transform.position).Value;
+		Do("press Player", "move " + cat.x + " " + (cat.y - 200), "wait 0.1");
+		Assert.NotNull(Find("Player/StateAim"));
+		Assert.Equal(19, Host.Objects.Count(go => go.name == "Round(Clone)"));
+		Do("release", "wait 0.3");
+		Assert.NotNull(Find("Player/StateFly"));
+		Do("wait 2.5");
+		Assert.Equal(0, LoadVars.intScoreLvl);
+		Assert.Equal("Win", LoadVars.GameState);
+		Assert.NotNull(Find("Menu/Win/Star.3/active"));
+		Assert.Contains("ALCloud: Event Level.1-1 Win=3", Log);
+		Assert.Equal(5, Main.iSave[1, 1]);
+	}
+}
