@@ -149,4 +149,130 @@ public class JobTests : Play
 		Assert.Contains("ALCloud: Event Level.1-1 Win=3", Log);
 		Assert.Equal(5, Main.iSave[1, 1]);
 	}
+
+	[Fact]
+	public void TouchingASpikeKillsTheCatAndShowsTheLoseScreen()
+	{
+		Level("Level.1-1");
+		Drag(100, 0);
+		Do("wait 1");
+		Assert.NotNull(Find("Player/StateDie"));
+		Assert.Null(Find("Menu/Lose"));
+		Do("wait 1");
+		Assert.Equal("Lose", LoadVars.GameState);
+		Assert.NotNull(Find("Menu/Lose"));
+		Assert.Null(Find("Menu/Button:Pause"));
+		Assert.Contains("ALCloud: Event Level.1-1 Lose=", Log);
+	}
+
+	[Fact]
+	public void PauseMenuPausesResumesReplaysAndSwitchesSound()
+	{
+		Level("Level.1-1");
+		Do("click Button:Pause");
+		Assert.Equal("Pause", LoadVars.GameState);
+		Assert.Equal(0, Time.timeScale);
+		Assert.NotNull(Find("Menu/Pause"));
+		Do("key Escape");
+		Assert.Equal("", LoadVars.GameState);
+		Assert.Equal(5, Time.timeScale);
+		Assert.Null(Find("Menu/Pause"));
+		Do("key Escape", "click Button:Sound:On");
+		Assert.False(Main.bSettingSound || Main.bSettingMusic);
+		Assert.Equal("false", PlayerPrefs.GetString("bSettingMusic"));
+		Assert.False(Main.acMusicBackgroundAS.isPlaying);
+		Assert.NotNull(Find("Button:Sound:Off"));
+		GameObject cat = Find("Player");
+		Do("click Button:Replay");
+		Assert.Equal("Level.1-1", Application.loadedLevelName);
+		Assert.False(cat);
+		Do("wait 0.5", "key Escape", "click Button:Levels", "wait 0.1");
+		Assert.Equal("Main", Application.loadedLevelName);
+		Assert.NotNull(Find("Scene:Levels"));
+	}
+
+	[Fact]
+	public void ProgressIsSavedAndOpenedAtTheNextStart()
+	{
+		Main.iSave[2, 3] = 4;
+		Menu();
+		Assert.Equal(102, PlayerPrefs.GetString("iSave").Split(';').Length);
+		Assert.True(PlayerPrefs.GetInt("timestampSave") > 0);
+		Main.iSave = new int[6, 17];
+		Game.Start("Preload");
+		Do("wait 0.1");
+		Assert.Equal(4, Main.iSave[2, 3]);
+	}
+
+	[Fact]
+	public void AnalyticsEventsReachTheStandInsAndNoAdIsShown()
+	{
+		Level("Level.1-1");
+		Assert.Contains("Flurry: LogEvent Main", Log);
+		Assert.Contains("Flurry: LogEvent Level.1-1", Log);
+		Do("key Escape", "click Button:Levels", "wait 0.1");
+		Assert.True(ALCloud.fAdLastShow > Time.realtimeSinceStartup);
+		Assert.DoesNotContain("showInterstitial", Log);
+		Assert.DoesNotContain("showAd", Log);
+		ChartBoostAndroidEventListener.bChartBoostShowing = true;
+		Do("wait 0.1");
+		Assert.Equal(0, Time.timeScale);
+		ChartBoostAndroidEventListener.bChartBoostShowing = false;
+		Do("wait 0.1");
+		Assert.Equal(5, Time.timeScale);
+	}
+
+	[Fact]
+	public void StoneKillsTheSpiderAndTheMovingPlatformCarriesTheCat()
+	{
+		Level("Level.1-1");
+		Transform cat = Find("Player").transform;
+		Assert.Equal("Platform", cat.parent.name);
+		float x = cat.position.x;
+		Do("wait 1");
+		Assert.NotEqual(x, cat.position.x);
+		Assert.Equal(-10, Find("Spider").transform.position.z);
+		Do("wait 5");
+		Assert.Null(Find("Spider"));
+	}
+
+	[Fact]
+	public void AmbientCreaturesMove()
+	{
+		Level("Level.1-1");
+		string[] names = { "Fish", "Jmyxa", "GlowWorm", "Lava", "Lake/Water", "SpiderGo", "Shadow", "Score" };
+		Vector3[] before = names.Select(n => Find(n).transform.position).ToArray();
+		Vector3 snail = Host.Objects.First(go => go.name.StartsWith("Ylitka")).transform.position;
+		Do("wait 3.1");
+		for (int i = 0; i < names.Length; i++) Assert.NotEqual(before[i], Find(names[i]).transform.position);
+		Assert.NotEqual(snail, Host.Objects.First(go => go.name.StartsWith("Ylitka")).transform.position);
+		Assert.Equal(1000, Host.Objects.Count(go => go.name == "Particle(Clone)"));
+		Assert.Null(Find("4:3"));
+		Assert.Equal(16, GameObject.FindGameObjectsWithTag("Wind").Length - 1);
+	}
+
+	[Fact]
+	public void SiSpriteStepsItsFramesAndBuildsItsQuad()
+	{
+		Level("Level.1-1");
+		SiSprite sprite = Find("GlowWorm").GetComponent<SiSprite>();
+		int frame = sprite.animationIndex;
+		Do("wait 0.5");
+		Assert.NotEqual(frame, sprite.animationIndex);
+		Assert.Equal(4, Find("GlowWorm").GetComponent<MeshFilter>().mesh.vertices.Length);
+		Assert.Equal(0.32f, Find("GlowWorm").GetComponent<MeshFilter>().mesh.bounds.size.x, 3);
+		SiSpriteCamera camera = Find("Camera").GetComponent<SiSpriteCamera>();
+		Assert.Equal(16f / 9, camera.toRealAspect, 3);
+		Assert.Equal(300f / 768, camera.toRealResolution, 3);
+	}
+
+	[Fact]
+	public void LoadLvlOpensLevelTwoOneAfterMainBoots()
+	{
+		Game.Start("LoadLvl");
+		Do("wait 0.1");
+		Assert.Equal("Level.2-1", Application.loadedLevelName);
+		Assert.NotNull(Find("Main"));
+		Assert.Equal(1, Main.thisLevel);
+	}
 }
