@@ -25,7 +25,7 @@ public static class Game
 			case "wait":
 				for (int i = (int)Math.Round(float.Parse(rest) / FrameTime); i > 0 && !Host.hasQuit; i--) Host.Frame(FrameTime);
 				break;
-			case "click": Point(rest); Run(true); Run(false); break;
+			case "click": Point(rest); Run(true); Run(true); Run(false); break;
 			case "press": Point(rest); Run(true); break;
 			case "move": Point(rest); Run(Host.mouseButton); break;
 			case "release": Run(false); break;

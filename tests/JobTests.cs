@@ -127,7 +127,9 @@ public class JobTests : Play
 		Assert.Equal(2, Main.thisLocations);
 		Assert.NotNull(Find("Navigation/page2/active"));
 		Assert.True(Find("Camera/Backs/2").renderer.material.color.a > 0.2f);
-		Do("click prev", "wait 3", "click Level.1-2");
+		Do("press 300 384", "move 800 384", "release", "wait 3");
+		Assert.Equal(1, Main.thisLocations);
+		Do("click Level.1-2");
 		Assert.Equal("Level.1-2", Application.loadedLevelName);
 	}
 
@@ -148,6 +150,7 @@ public class JobTests : Play
 		Assert.NotNull(Find("Menu/Win/Star.3/active"));
 		Assert.Contains("ALCloud: Event Level.1-1 Win=3", Log);
 		Assert.Equal(5, Main.iSave[1, 1]);
+		Assert.True(Find("Menu/Win/Star.1/active").transform.localScale.x > 0.5f);
 	}
 
 	[Fact]
@@ -177,7 +180,9 @@ public class JobTests : Play
 		Assert.Equal("", LoadVars.GameState);
 		Assert.Equal(5, Time.timeScale);
 		Assert.Null(Find("Menu/Pause"));
-		Do("key Escape", "click Button:Sound:On");
+		Do("wait 1.1", "key Escape", "press 512 384", "move 312 384", "wait 0.5");
+		Assert.True(Find("Camera").transform.position.x > -100);
+		Do("release", "click Button:Sound:On");
 		Assert.False(Main.bSettingSound || Main.bSettingMusic);
 		Assert.Equal("false", PlayerPrefs.GetString("bSettingMusic"));
 		Assert.False(Main.acMusicBackgroundAS.isPlaying);
@@ -248,6 +253,7 @@ public class JobTests : Play
 		Assert.NotEqual(snail, Host.Objects.First(go => go.name.StartsWith("Ylitka")).transform.position);
 		Assert.Equal(1000, Host.Objects.Count(go => go.name == "Particle(Clone)"));
 		Assert.Null(Find("4:3"));
+		Assert.NotEqual(new Vector3(0, 0, 70), Find("16:9/4").transform.position);
 		Assert.Equal(16, GameObject.FindGameObjectsWithTag("Wind").Length - 1);
 	}
 

@@ -76,7 +76,7 @@ public class CameraMain : MonoBehaviour
 		timeNow = Time.realtimeSinceStartup;
 		if (timeNow > _lastInterval + UpdateInterval) 
 		{
-			LoadVars.fps = (float)(_frames / (timeNow - _lastInterval));
+			fps = LoadVars.fps = (float)(_frames / (timeNow - _lastInterval));
 			ms = 1000.0f / Mathf.Max(LoadVars.fps, 0.00001f);
 			_frames = 0;
 			_lastInterval = timeNow;
