@@ -267,6 +267,10 @@ public class JobTests : Play
 		Assert.NotEqual(frame, sprite.animationIndex);
 		Assert.Equal(4, Find("GlowWorm").GetComponent<MeshFilter>().mesh.vertices.Length);
 		Assert.Equal(0.32f, Find("GlowWorm").GetComponent<MeshFilter>().mesh.bounds.size.x, 3);
+		Vector3[] vertices = sprite.MeshChangeVert();
+		vertices[1].x += 1;
+		sprite.MeshChangeVert(vertices);
+		Assert.Equal(vertices[1].x, Find("GlowWorm").GetComponent<MeshFilter>().mesh.vertices[1].x);
 		SiSpriteCamera camera = Find("Camera").GetComponent<SiSpriteCamera>();
 		Assert.Equal(16f / 9, camera.toRealAspect, 3);
 		Assert.Equal(300f / 768, camera.toRealResolution, 3);

@@ -24,7 +24,7 @@ namespace UnityEngine
 		public static bool mouseButton;
 		public static KeyCode key;
 
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 		public static bool hasQuit { get; private set; }
 		public static IEnumerable<GameObject> Objects { get { return objects.Where(go => go.activeInHierarchy); } }
 
@@ -103,10 +103,7 @@ namespace UnityEngine
 			if (!building && b != null && c.gameObject.activeInHierarchy) Awake(b);
 		}
 
-		internal static Type FindType(string name)
-		{
-			return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
-		}
+		internal static Type FindType(string name) { return typeof(Object).Assembly.GetType("UnityEngine." + name); }
 
 		// an exception in a script is logged and the game goes on, as in Unity
 		internal static void Call(MonoBehaviour b, string name, object arg = null)
