@@ -23,14 +23,18 @@ public static class Game
 		switch (words[0])
 		{
 			case "wait":
-				for (int i = (int)Math.Round(float.Parse(rest) / FrameTime); i > 0 && !Host.hasQuit; i--) Host.Frame(FrameTime);
+				float seconds;
+				if (!float.TryParse(rest, out seconds)) { Console.WriteLine("not a number of seconds: " + rest); break; }
+				for (int i = (int)Math.Round(seconds / FrameTime); i > 0 && !Host.hasQuit; i--) Host.Frame(FrameTime);
 				break;
-			case "click": Point(rest); Run(true); Run(true); Run(false); break;
-			case "press": Point(rest); Run(true); break;
-			case "move": Point(rest); Run(Host.mouseButton); break;
+			case "click": if (Point(rest)) { Run(true); Run(true); Run(false); } break;
+			case "press": if (Point(rest)) Run(true); break;
+			case "move": if (Point(rest)) Run(Host.mouseButton); break;
 			case "release": Run(false); break;
 			case "key":
-				Host.key = (KeyCode)Enum.Parse(typeof(KeyCode), rest);
+				KeyCode key;
+				if (!Enum.TryParse(rest, out key)) { Console.WriteLine("no such key: " + rest); break; }
+				Host.key = key;
 				Run(Host.mouseButton);
 				Host.key = KeyCode.None;
 				break;
@@ -49,15 +53,17 @@ public static class Game
 	}
 
 	// "X Y" in screen pixels, or the object that GameObject.Find names, through the camera that shows it
-	static void Point(string target)
+	// false, with a line that says so, when the point can't be found
+	static bool Point(string target)
 	{
 		string[] xy = target.Split(' ');
 		float x, y;
-		if (xy.Length == 2 && float.TryParse(xy[0], out x) && float.TryParse(xy[1], out y)) { Host.mousePosition = new Vector3(x, y, 0); return; }
+		if (xy.Length == 2 && float.TryParse(xy[0], out x) && float.TryParse(xy[1], out y)) { Host.mousePosition = new Vector3(x, y, 0); return true; }
 		GameObject go = GameObject.Find(target);
 		Vector3? point = go == null ? null : ScreenPoint(go.transform.position);
 		if (point == null) Console.WriteLine("not on screen: " + target);
 		else Host.mousePosition = point.Value;
+		return point != null;
 	}
 
 	public static Vector3? ScreenPoint(Vector3 world)
@@ -74,6 +80,7 @@ public static class Game
 	static void Show(string under)
 	{
 		GameObject top = under.Length == 0 ? null : GameObject.Find(under);
+		if (under.Length > 0 && top == null) { Console.WriteLine("not found: " + under); return; }
 		foreach (GameObject go in Host.Objects.ToList())
 		{
 			string path = go.name;
