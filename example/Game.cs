@@ -37,6 +37,7 @@ public static class Game
 				Host.key = key;
 				Run(Host.mouseButton);
 				Host.key = KeyCode.None;
+				Run(Host.mouseButton);
 				break;
 			case "show": Show(rest); break;
 			case "quit": Host.Quit(); break;

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -176,6 +177,16 @@ public class JobTests : Play
 		Assert.Equal("Pause", LoadVars.GameState);
 		Assert.Equal(0, Time.timeScale);
 		Assert.NotNull(Find("Menu/Pause"));
+		// held over two frames, Escape switches once
+		foreach (string state in new[] { "", "Pause" })
+		{
+			Host.key = KeyCode.Escape;
+			Host.Frame(1f / 30);
+			Host.Frame(1f / 30);
+			Host.key = KeyCode.None;
+			Host.Frame(1f / 30);
+			Assert.Equal(state, LoadVars.GameState);
+		}
 		Do("key Escape");
 		Assert.Equal("", LoadVars.GameState);
 		Assert.Equal(5, Time.timeScale);
@@ -239,6 +250,9 @@ public class JobTests : Play
 		Assert.Equal(-10, Find("Spider").transform.position.z);
 		Do("wait 5");
 		Assert.Null(Find("Spider"));
+		Drag(0, -200);
+		Do("wait 0.2");
+		Assert.Null(cat.parent);
 	}
 
 	[Fact]
@@ -267,10 +281,19 @@ public class JobTests : Play
 		Assert.NotEqual(frame, sprite.animationIndex);
 		Assert.Equal(4, Find("GlowWorm").GetComponent<MeshFilter>().mesh.vertices.Length);
 		Assert.Equal(0.32f, Find("GlowWorm").GetComponent<MeshFilter>().mesh.bounds.size.x, 3);
+		MeshFilter filter = Find("GlowWorm").GetComponent<MeshFilter>();
+		Mesh before = filter.mesh;
+		typeof(SiSprite).GetField("saAnimationSizeX", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(sprite, new[] { 0, 5, 5 });
+		Do("wait 0.5");
+		Assert.Equal(0.05f, filter.mesh.bounds.size.x, 3);
+		Assert.False(before);
 		Vector3[] vertices = sprite.MeshChangeVert();
 		vertices[1].x += 1;
+		before = filter.mesh;
 		sprite.MeshChangeVert(vertices);
 		Assert.Equal(vertices[1].x, Find("GlowWorm").GetComponent<MeshFilter>().mesh.vertices[1].x);
+		Host.Frame(1f / 30);
+		Assert.False(before);
 		SiSpriteCamera camera = Find("Camera").GetComponent<SiSpriteCamera>();
 		Assert.Equal(16f / 9, camera.toRealAspect, 3);
 		Assert.Equal(300f / 768, camera.toRealResolution, 3);

@@ -128,6 +128,7 @@ namespace UnityEngine
 		internal static void DestroyNow(Object obj)
 		{
 			if (!obj) return;
+			if (!(obj is GameObject || obj is Component)) { obj.destroyed = true; return; } // an asset: a mesh, a material
 			GameObject go = obj as GameObject;
 			if (ReferenceEquals(go, null))
 			{
@@ -266,7 +267,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static bool held, down, up;
-		static KeyCode key;
+		static KeyCode key, lastKey;
 		public static Vector3 mousePosition { get; private set; }
 
 		internal static void Next(Vector3 mouse, bool button, KeyCode k)
@@ -275,13 +276,14 @@ namespace UnityEngine
 			up = !button && held;
 			held = button;
 			mousePosition = mouse;
+			lastKey = key;
 			key = k;
 		}
 
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetKey(KeyCode k) { return k != KeyCode.None && k == key; }
+		public static bool GetKeyDown(KeyCode k) { return k != KeyCode.None && k == key && k != lastKey; }
 	}
 
 	public enum SystemLanguage

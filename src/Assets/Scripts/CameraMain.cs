@@ -113,7 +113,7 @@ public class CameraMain : MonoBehaviour
 			{
 				LastButtonClick = true;
 			}
-			if(Input.GetKey(KeyCode.Escape)) 
+			if(Input.GetKeyDown(KeyCode.Escape)) 
 			{
 				LastButtonEsc = true;
 			}

@@ -25,7 +25,8 @@ public sealed class GoogleAnalytics : MonoBehaviour
 
     public static void LogPage(string page)
     {
-        LogEvent(page, string.Empty, string.Empty, string.Empty, 0);
+        string url = LogEvent(page, string.Empty, string.Empty, string.Empty, 0);
+        if (url != null && instance != null) instance.StartCoroutine(instance.SendData(url));
     }
 
     public static void Event(string page,

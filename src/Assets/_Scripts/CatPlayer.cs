@@ -343,7 +343,7 @@ public class CatPlayer : MonoBehaviour {
 	void OnCollisionExit(Collision collision) {
 		
 		if((collision.collider.tag == "Ground") && collision.collider.rigidbody) {
-			transform.parent = transform.root;
+			transform.parent = null;
 		}
 	}
 

@@ -236,6 +236,7 @@ public class SiSprite : MonoBehaviour
 			size.x  = NonNormalizedTextureCoords.width * objCamera.toRealAspect * objCamera.toRealResolution;
 			size.y  = NonNormalizedTextureCoords.height * objCamera.toRealAspect * objCamera.toRealResolution;
 		}
+		Destroy(meshFilter.mesh);
 		meshFilter.mesh = CreateMesh(size, zero, textureCoords);
     }
 
@@ -243,7 +244,7 @@ public class SiSprite : MonoBehaviour
 	{
 			float TRS = Mathf.Round(saThisSizeX * visiblesize.x);
 			float TRS1 = Mathf.Round(saThisSizeY * visiblesize.y);
-			size = new Vector2(float.Parse("0." + TRS), float.Parse("0." + TRS1));
+			size = new Vector2(TRS / 100, TRS1 / 100);
 			textureCoords = new Rect(saThisPosX + Mathf.Round((saThisSizeX - TRS) / 2), saThisPosY + Mathf.Round((saThisSizeY - TRS1) / 2), TRS, TRS1);
 			Vector2 TRS2 = TextureSize;
 			if (TRS2 != Vector2.zero) 
@@ -293,6 +294,7 @@ public class SiSprite : MonoBehaviour
 		if (invertices != null)
 		{
 			vertices = invertices;
+			Destroy(meshFilter.mesh);
 			var newmesh = new Mesh() {vertices = vertices, uv = uv, triangles = triangles};
 			meshFilter.mesh = newmesh;
 		}
