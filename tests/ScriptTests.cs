@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +29,9 @@ public class ScriptTests
 		Assert.Contains("utmhn=catorize.example", url);
 		Assert.Contains("utme=5(Button*Click*Rate)(5)", url);
 		Assert.Contains("utmt=event", url);
+		CultureInfo.CurrentCulture = new CultureInfo("ar-SA");
+		Assert.Contains("utmul=ar-SA", GoogleAnalytics.LogEvent("Menu"));
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		GoogleAnalytics.Settings("UA-1", string.Empty);
 	}
 }

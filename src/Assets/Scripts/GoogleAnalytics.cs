@@ -112,7 +112,7 @@ public sealed class GoogleAnalytics : MonoBehaviour
     private static long GetEpochTime()
     {
         DateTime dt_now = System.DateTime.Now;
-        DateTime dt_utc0 = System.Convert.ToDateTime(@"1/1/1970 0:00:00 AM");
+        DateTime dt_utc0 = System.Convert.ToDateTime(@"1/1/1970 0:00:00 AM", CultureInfo.InvariantCulture);
         TimeSpan t_result = dt_now.Subtract(dt_utc0);
         long ticks = (t_result.Days * 24 + t_result.Hours) * 60 * 60 + t_result.Minutes * 60 + t_result.Seconds;
         return ticks;
