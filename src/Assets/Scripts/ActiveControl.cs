@@ -1,6 +1,4 @@
 using UnityEngine;
-using Math = System.Math;
-using Object = UnityEngine.Object;
 
 
 

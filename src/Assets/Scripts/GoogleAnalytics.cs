@@ -1,9 +1,6 @@
 using System.Collections;
 using System;
-using System.Net;
 using System.Globalization;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public sealed class GoogleAnalytics : MonoBehaviour

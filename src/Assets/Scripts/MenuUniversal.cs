@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Math = System.Math;
-using Object = UnityEngine.Object;
 
 
 

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using Math = System.Math;
-using Object = UnityEngine.Object;
 
 
 
