@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 
 
 
-[System.SerializableAttribute]
+[System.Serializable]
 [ExecuteInEditMode]
 [RequireComponent(typeof(MeshFilter))]
 [RequireComponent(typeof(MeshRenderer))]
@@ -240,17 +240,17 @@ public class SiSprite : MonoBehaviour
 
 	private void ResettingMesh()
 	{
-			float TRS = Mathf.Round(saThisSizeX * visiblesize.x);
-			float TRS1 = Mathf.Round(saThisSizeY * visiblesize.y);
-			size = new Vector2(TRS / 100, TRS1 / 100);
-			textureCoords = new Rect(saThisPosX + Mathf.Round((saThisSizeX - TRS) / 2), saThisPosY + Mathf.Round((saThisSizeY - TRS1) / 2), TRS, TRS1);
-			Vector2 TRS2 = TextureSize;
-			if (TRS2 != Vector2.zero) 
+			float visibleSizeX = Mathf.Round(saThisSizeX * visiblesize.x);
+			float visibleSizeY = Mathf.Round(saThisSizeY * visiblesize.y);
+			size = new Vector2(visibleSizeX / 100, visibleSizeY / 100);
+			textureCoords = new Rect(saThisPosX + Mathf.Round((saThisSizeX - visibleSizeX) / 2), saThisPosY + Mathf.Round((saThisSizeY - visibleSizeY) / 2), visibleSizeX, visibleSizeY);
+			Vector2 textureSize = TextureSize;
+			if (textureSize != Vector2.zero) 
 			{
-				textureCoords.xMin = textureCoords.xMin / TRS2.x;
-				textureCoords.xMax = textureCoords.xMax / TRS2.x;
-				textureCoords.yMin = textureCoords.yMin / TRS2.y;
-				textureCoords.yMax = textureCoords.yMax / TRS2.y;
+				textureCoords.xMin = textureCoords.xMin / textureSize.x;
+				textureCoords.xMax = textureCoords.xMax / textureSize.x;
+				textureCoords.yMin = textureCoords.yMin / textureSize.y;
+				textureCoords.yMax = textureCoords.yMax / textureSize.y;
 			}
 	}
 
@@ -259,13 +259,13 @@ public class SiSprite : MonoBehaviour
 		get
 		{
 			Rect src = textureCoords;
-			Vector2 TRS2 = TextureSize;
-			if (TRS2 != Vector2.zero) 
+			Vector2 textureSize = TextureSize;
+			if (textureSize != Vector2.zero) 
 			{
-				src.xMin = src.xMin * TRS2.x;
-				src.xMax = src.xMax * TRS2.x;
-				src.yMin = src.yMin * TRS2.y;
-				src.yMax = src.yMax * TRS2.y;
+				src.xMin = src.xMin * textureSize.x;
+				src.xMax = src.xMax * textureSize.x;
+				src.yMin = src.yMin * textureSize.y;
+				src.yMax = src.yMax * textureSize.y;
 			}
 			return src;
 		}
@@ -307,7 +307,7 @@ public class SiSprite : MonoBehaviour
 			new Vector3(size.x, size.y, 0),
 			new Vector3(size.x, 0, 0)
 		};
-		Vector3 offset = (Vector3)(size-zero);
+		Vector3 offset = size-zero;
         for (int i = 0; i < vertices.Length; i++)
 			vertices[i] -= offset;
 
@@ -331,7 +331,7 @@ public class SiSprite : MonoBehaviour
 }
 
 
-[System.SerializableAttribute]
+[System.Serializable]
 public class MultiKeyDictionary <T1, T2, T3> : Dictionary<T1, Dictionary<T2, T3>>
 {
 	[SerializeField]
@@ -341,9 +341,9 @@ public class MultiKeyDictionary <T1, T2, T3> : Dictionary<T1, Dictionary<T2, T3>
 		{
             if (!ContainsKey(key))
                 Add(key, new Dictionary<T2, T3>());
-            Dictionary<T2, T3> TRF;
-            TryGetValue(key, out TRF);
-            return TRF;
+            Dictionary<T2, T3> value;
+            TryGetValue(key, out value);
+            return value;
         }
     }
 }
