@@ -151,7 +151,7 @@ public class CameraMain : MonoBehaviour
 						Main.MenuState = string.Empty;
 						LoadVars.StateControl.PauseEnd();
 						Time.timeScale = 5;
-						Main.ShoA();
+						Main.ShowAd();
 						Application.LoadLevel("Main");
 					}
 					LastButtonClick = false;
@@ -170,7 +170,7 @@ public class CameraMain : MonoBehaviour
 						
 						LastButtonTime = Time.realtimeSinceStartup;
 						
-						Main.ShoA();
+						Main.ShowAd();
 						Application.LoadLevel(Application.loadedLevelName);
 					}
 					LastButtonClick = false;
@@ -200,14 +200,14 @@ public class CameraMain : MonoBehaviour
 						{
 							Main.ShowEndComix = true;
 
-							Main.ShoA();
+							Main.ShowAd();
 							Application.LoadLevel("Main");
 
 						}
 						else 
 						{
 						
-							Main.ShoA();
+							Main.ShowAd();
 							Application.LoadLevel("Level."+Main.thisLocations+"-"+i);
 						}
 						

@@ -84,8 +84,6 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	static Main m_Instance = null;
-
 	static FlurryAgent FlurryAgent;
 	private static string FLURRY_API = "YOUR_FLURRY_API_KEY";	
 
@@ -147,7 +145,7 @@ public class Main : MonoBehaviour
 			FlurryAgent.LogEvent("GotoMarket", new Dictionary<string, string>{ { "GotoMarket", string.Empty } }, false);
 		}
 
-	public static void ShoA()
+	public static void ShowAd()
 	{
 		if (urlMarketType == "free" && Time.realtimeSinceStartup > ALCloud.fAdLastShow)
 		{
@@ -269,8 +267,7 @@ public class Main : MonoBehaviour
 			str = OpenSettingInCloud();
 			if (!string.IsNullOrEmpty(str))
 			{
-				Dictionary<string,object> dict = new Dictionary<string,object>();
-		    	dict = Json.Deserialize(str) as Dictionary<string, object>;
+				Dictionary<string,object> dict = Json.Deserialize(str) as Dictionary<string, object>;
 				if (System.Convert.ToInt32((long)dict["timestamp"]) > PlayerPrefs.GetInt("timestampSave"))
 				{
 					Debug.Log ("Cloud Fresh... Save to Local");
