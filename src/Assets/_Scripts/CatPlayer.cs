@@ -6,8 +6,8 @@ public class CatPlayer : MonoBehaviour {
 	private bool bSettingLayerColor = true;
 	private bool bSettingLayerDark = true;
 	private bool bSettingHardBack = true;
-	private Vector3 v = new Vector3(0, 0, 0);
-	private float vs = 0.5f;
+	private Vector3 vVelocity = new Vector3(0, 0, 0);
+	private float velocityScale = 0.5f;
 
 	private ActiveControl objStateFly;
 	private ActiveControl objStateStand;
@@ -19,7 +19,6 @@ public class CatPlayer : MonoBehaviour {
 	GameObject objStateAimPupil;
 	private ActiveControl objStateDie;
 	private ActiveControl objStateStandEyesOpen3;
-	private float lastJouTrig = 6;
 
 	public int iRateActionCount = 0;
 	public int iRateActionStars = 0;
@@ -114,8 +113,8 @@ public class CatPlayer : MonoBehaviour {
 		LoadVars.StateControl.LoseStart();
 	}
 
-	private bool b1 = false;
-	private bool b2 = false;
+	private bool bWinStarted = false;
+	private bool bLoseStarted = false;
 	private float lastEyesTime = 0;
 	
 	void Update() {
@@ -134,9 +133,9 @@ public class CatPlayer : MonoBehaviour {
 			transform.position += new Vector3(0, (iAngWinSpd/10)*Time.deltaTime, 0);
 			transform.Rotate(new Vector3(0, 0, iAngWinSpd*Time.deltaTime));
 			iAngWinSpd+= 3;
-			if(!b1) {
+			if(!bWinStarted) {
 				StartCoroutine(StartWin());
-				b1 = true;
+				bWinStarted = true;
 			}
 			return;
 		} else if (transform.position.x <= LoadVars.sceneBorderLeft || transform.position.x >= LoadVars.sceneBorderRight || transform.position.y >= LoadVars.sceneBorderTop || transform.position.y <= LoadVars.sceneBorderBottom || gameFail) {
@@ -159,9 +158,9 @@ public class CatPlayer : MonoBehaviour {
 				rigidbody.velocity = Vector3.Lerp(rigidbody.velocity, Vector3.zero, Time.deltaTime);
 			}
 			
-			if(!b2) {
+			if(!bLoseStarted) {
 				StartCoroutine(StartLose());
-				b2 = true;
+				bLoseStarted = true;
 			}
 			return;
 		}
@@ -182,24 +181,24 @@ public class CatPlayer : MonoBehaviour {
 		}
 		
 		if(Time.realtimeSinceStartup > lastEyesTime) {
-			int eyeCntrol = Random.Range(1, 5);
+			int iEyesDraw = Random.Range(1, 5);
 			lastEyesTime = Time.realtimeSinceStartup+Random.Range(1.0f, 3.0f);
-			if(eyeCntrol == 1) {
+			if(iEyesDraw == 1) {
 				objStateStandEyesClose.DeActivate();
 				objStateStandEyesOpen1.Activate();
 				objStateStandEyesOpen2.DeActivate();
 				objStateStandEyesOpen3.DeActivate();
-			} else if(eyeCntrol == 2) {
+			} else if(iEyesDraw == 2) {
 				objStateStandEyesClose.DeActivate();
 				objStateStandEyesOpen1.DeActivate();
 				objStateStandEyesOpen2.Activate();
 				objStateStandEyesOpen3.DeActivate();
-			} else if(eyeCntrol == 3) {
+			} else if(iEyesDraw == 3) {
 				objStateStandEyesClose.DeActivate();
 				objStateStandEyesOpen1.DeActivate();
 				objStateStandEyesOpen2.DeActivate();
 				objStateStandEyesOpen3.Activate();
-			} else if(eyeCntrol == 4) {
+			} else if(iEyesDraw == 4) {
 				objStateStandEyesClose.Activate();
 				objStateStandEyesOpen1.DeActivate();
 				objStateStandEyesOpen2.DeActivate();
@@ -256,8 +255,7 @@ public class CatPlayer : MonoBehaviour {
 				transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x), transform.localScale.y, transform.localScale.z);
 			}
 			
-			Vector3 vTmpPupil = vStart-vResult;
-			float anglePupil = Mathf.Atan2 (vTmpPupil.x, vTmpPupil.y); // Vector2(x,y) Угол между точками
+			float anglePupil = Mathf.Atan2 (vTmp.x, vTmp.y); // Vector2(x,y) Угол между точками
 			
 			if(vTmp.x<0) {
 				anglePupil += 1.6f;
@@ -265,7 +263,7 @@ public class CatPlayer : MonoBehaviour {
 				anglePupil -= 1.6f;
 				anglePupil = anglePupil * -1;
 			}
-			anglePupil = 57.29578f*anglePupil;
+			anglePupil = Mathf.Rad2Deg*anglePupil;
 			
 			objStateAimPupil.transform.rotation = Quaternion.Euler(0,0,anglePupil);
 
@@ -275,37 +273,37 @@ public class CatPlayer : MonoBehaviour {
 			if(inSand) vTmp /= 3;
 			
 			if(inWindX) {
-				if((vTmp.y*vs < 20)) {
+				if((vTmp.y*velocityScale < 20)) {
 					vTmp = Vector3.zero;
 				}
 			}
 
 			if(inWindY) {
-				if(vTmp.x*vs < 20) {
+				if(vTmp.x*velocityScale < 20) {
 					vTmp = Vector3.zero;
 				}
 			}
 			
-			ObjectVector.Path(transform.position, vTmp*vs);
+			ObjectVector.Path(transform.position, vTmp*velocityScale);
 		}
 		
 		if(Input.GetMouseButtonUp(0)) {
 			ObjectVector.DeActivate();
 			vResult = CameraMain.MousePosition;
 			
-			v.x = (vStart.x-vResult.x)*vs;
-            v.y = (vStart.y-vResult.y)*vs;
-			if(v.x>0) {
+			vVelocity.x = (vStart.x-vResult.x)*velocityScale;
+            vVelocity.y = (vStart.y-vResult.y)*velocityScale;
+			if(vVelocity.x>0) {
 				rigidbody.angularVelocity = new Vector3(0, 0, 0.25f);
 			} else {
 				rigidbody.angularVelocity = new Vector3(0, 0, -0.25f);
 			}
 			
-			if(inWater) v = v / 2;
-			if(inSand) v = v / 3;
+			if(inWater) vVelocity = vVelocity / 2;
+			if(inSand) vVelocity = vVelocity / 3;
 
-			rigidbody.velocity = v;
-			if(v.magnitude > 10) iRateActionCount++;
+			rigidbody.velocity = vVelocity;
+			if(vVelocity.magnitude > 10) iRateActionCount++;
 			
 		}
 
@@ -521,7 +519,7 @@ public class CatPlayer : MonoBehaviour {
 		}
 		if(other.tag == "Water") {
 			inWater = false;
-			if(v.x > 0) {
+			if(vVelocity.x > 0) {
 				rigidbody.angularVelocity = new Vector3(0, 0, 0.25f);
 			} else {
 				rigidbody.angularVelocity = new Vector3(0, 0, -0.25f);
@@ -531,7 +529,7 @@ public class CatPlayer : MonoBehaviour {
 		if(other.tag == "Sand") {
 			inSand = false;
 			rigidbody.useGravity = true;
-			if(v.x > 0) {
+			if(vVelocity.x > 0) {
 				rigidbody.angularVelocity = new Vector3(0, 0, 0.25f);
 			} else {
 				rigidbody.angularVelocity = new Vector3(0, 0, -0.25f);
@@ -547,6 +545,5 @@ public class CatPlayer : MonoBehaviour {
 	private bool inWindY = false;
 	private Vector3 vStart;
 	private Vector3 vResult;
-	private Vector3 cResult;
 	private Vector3 vTmp;
 }
