@@ -50,7 +50,6 @@ public class Hedgehog : MonoBehaviour {
 			transform.position += vDieDown * Time.deltaTime;
 			return;
 		}
-		transform.localScale = transform.localScale;
 		if(bGo){
 			if(transform.position.x>vMax.x && iDir>0){
 				iDir *=-1;

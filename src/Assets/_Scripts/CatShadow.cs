@@ -12,8 +12,6 @@ public class CatShadow : MonoBehaviour {
 	
 	void Update () {
 		if(lastObjVector3 != followObj.transform.position) {
-			Vector3 thisVector = lastObjVector3-followObj.transform.position;
-			
 			Vector3 vNextPoint	= followObj.transform.position + diffPositionVector3;
 			vNextPoint.z		= transform.position.z;
 			vNextPoint 			+= new Vector3(followObj.transform.position.x, 0, 0);

@@ -31,7 +31,6 @@ public class Fish : MonoBehaviour {
 	}
 	
 	void Update () {
-		transform.localScale = transform.localScale;
 		if(bGo) {
 			if(transform.position.x > vMax.x) {
 				if(iDir > 0) {

@@ -19,7 +19,6 @@ public class Parallax : MonoBehaviour {
 	private float		toRealAspect;
 	private float		toRealResolution;
 
-	private Vector3		tmpDirection;
 	private Vector3		tmpVector3;
 	private Vector3 	tp;
 	
@@ -36,22 +35,20 @@ public class Parallax : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		MeshFilter	tmpMesh;
 		if( gameObject.tag == "4:3")
 			gameObject.SetActive(false);
 		
-		if( (LoadVars.pixelWidth* 1.0f / LoadVars.pixelHeight ) >= 1.4777777f)
+		if( (LoadVars.pixelWidth / LoadVars.pixelHeight ) >= 1.4777777f)
 			vDefaultAspect = new Vector2(16, 9);
 		else
 			vDefaultAspect = new Vector2(4, 3);
 
-		tmpMesh = GetComponent<MeshFilter>();
-		Mesh 	mesh    = tmpMesh.mesh;
+		Mesh 	mesh    = GetComponent<MeshFilter>().mesh;
 
 		diffPositionVector3				= transform.position;
 		thisZC			= (transform.position.z - 40) * moveSpeed;
 
-		toRealAspect					= ((LoadVars.pixelWidth * 1.0f) / LoadVars.pixelHeight) / (vDefaultAspect.x / vDefaultAspect.y);
+		toRealAspect					= (LoadVars.pixelWidth / LoadVars.pixelHeight) / (vDefaultAspect.x / vDefaultAspect.y);
 		toRealResolution				= 2.0f * LoadVars.orthographicSize / LoadVars.pixelHeight;
 		transform.localScale			= new Vector3( transform.localScale.x * toRealAspect, transform.localScale.y * toRealAspect, transform.localScale.z);
 
@@ -67,9 +64,6 @@ public class Parallax : MonoBehaviour {
 
 		if( lastCameraVector3 != LoadVars.cameraVector3){
 		
-			tmpVector3			= tp;
-			tmpDirection		= lastCameraVector3 - LoadVars.cameraVector3;
-
 			tmpVector3			= LoadVars.cameraVector3 + diffPositionVector3;
 			tmpVector3.z		= tp.z;
 
@@ -81,14 +75,14 @@ public class Parallax : MonoBehaviour {
 			txMin				= tmpVector3.x - thisRealSize.x / 2;
 			txMax				= tmpVector3.x + thisRealSize.x / 2;
 
-			cxMin				= LoadVars.cameraVector3.x - (LoadVars.pixelWidth * 1.0f * (LoadVars.orthoRatio));
-			cxMax				= LoadVars.cameraVector3.x + (LoadVars.pixelWidth * 1.0f * (LoadVars.orthoRatio));
+			cxMin				= LoadVars.cameraVector3.x - (LoadVars.pixelWidth * LoadVars.orthoRatio);
+			cxMax				= LoadVars.cameraVector3.x + (LoadVars.pixelWidth * LoadVars.orthoRatio);
 
 			tyMin				= tmpVector3.y - thisRealSize.y / 2;
 			tyMax				= tmpVector3.y + thisRealSize.y / 2;
 
-			cyMin				= LoadVars.cameraVector3.y - (LoadVars.pixelHeight * 1.0f * (LoadVars.orthoRatio));
-			cyMax				= LoadVars.cameraVector3.y + (LoadVars.pixelHeight * 1.0f * (LoadVars.orthoRatio));
+			cyMin				= LoadVars.cameraVector3.y - (LoadVars.pixelHeight * LoadVars.orthoRatio);
+			cyMax				= LoadVars.cameraVector3.y + (LoadVars.pixelHeight * LoadVars.orthoRatio);
 
 				
 			if(txMax <= cxMax){

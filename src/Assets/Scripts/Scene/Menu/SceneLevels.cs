@@ -54,7 +54,7 @@ public class SceneLevels : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		toRealAspect					= (camera.pixelWidth * 1.0f / camera.pixelHeight) / (vDefaultAspect.x / vDefaultAspect.y);
+		toRealAspect					= (camera.pixelWidth / camera.pixelHeight) / (vDefaultAspect.x / vDefaultAspect.y);
 		toRealResolution				= 2.0f * camera.orthographicSize / camera.pixelHeight;
 
 		orthoRatio						= camera.orthographicSize / camera.pixelHeight;

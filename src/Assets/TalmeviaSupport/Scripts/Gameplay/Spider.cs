@@ -36,7 +36,6 @@ public class Spider : MonoBehaviour {
 				transform.localScale = new Vector3(transform.localScale.x * -1, transform.localScale.y, transform.localScale.z);
 			}
 			
-			transform.localScale = transform.localScale;
 			transform.position += vVec * iDir * Time.deltaTime;
 			
 		}

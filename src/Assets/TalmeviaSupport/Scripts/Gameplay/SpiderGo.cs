@@ -23,7 +23,6 @@ public class SpiderGo : MonoBehaviour {
 			transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y * -1, transform.localScale.z);
 		}
 		
-		transform.localScale = transform.localScale;
 		transform.position += vVec * iDir * Time.deltaTime;
 	}
 }
