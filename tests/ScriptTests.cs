@@ -29,9 +29,10 @@ public class ScriptTests
 		Assert.Contains("utmhn=catorize.example", url);
 		Assert.Contains("utme=5(Button*Click*Rate)(5)", url);
 		Assert.Contains("utmt=event", url);
+		CultureInfo culture = CultureInfo.CurrentCulture;
 		CultureInfo.CurrentCulture = new CultureInfo("ar-SA");
-		Assert.Contains("utmul=ar-SA", GoogleAnalytics.LogEvent("Menu"));
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		try { Assert.Contains("utmul=ar-SA", GoogleAnalytics.LogEvent("Menu")); }
+		finally { CultureInfo.CurrentCulture = culture; }
 		GoogleAnalytics.Settings("UA-1", string.Empty);
 	}
 }
