@@ -233,13 +233,13 @@ public static class Scenes
 		Switch("Stay", fish);
 		Switch("Go", fish);
 
-		GameObject particle = Make("WindParticle", Make("WindParticles", null, 0, -1000, 0).transform, 0, 0, 0, typeof(MeshRenderer), typeof(WindParticle));
-		particle.transform.parent.tag = "WindParticles";
+		Transform particles = Make("WindParticles", null, 0, -1000, 0).transform;
+		particles.tag = "WindParticles";
 		GameObject wind = Make("Wind", null, 40, 0, 0);
 		wind.tag = "Wind";
 		wind.transform.localScale = new Vector3(40, 150, 1);
 		Wind blow = wind.AddComponent<Wind>();
-		for (int i = 1; i <= 8; i++) Set(blow, "particle" + i, particle);
+		for (int i = 1; i <= 8; i++) Set(blow, "particle" + i, Make("WindParticle" + i, particles, 0, 0, 0, typeof(MeshRenderer), typeof(WindParticle)));
 
 		Transform platform = Box("DestructionPlatform", null, -60, 20, 50, 20, "DestructionPlatform", true).transform;
 		platform.gameObject.AddComponent<DestructionPlatform>();

@@ -100,7 +100,7 @@ public class RuleTests : Play
 	public void WindPushesTheCatAndPlaysItsSound()
 	{
 		Level("Level.1-1");
-		GameObject particle = Host.Objects.First(go => go.name == "WindParticle(Clone)");
+		GameObject particle = Host.Objects.First(go => go.name.StartsWith("WindParticle") && go.name.EndsWith("(Clone)"));
 		Vector3 drift = particle.transform.position;
 		Put("Player", 40, 0);
 		Do("wait 0.2");
@@ -108,6 +108,24 @@ public class RuleTests : Play
 		Assert.True(LoadVars.AudioWind.isPlaying);
 		Assert.NotEqual(drift, particle.transform.position);
 		Assert.NotNull(Find("WindToTop"));
+	}
+
+	[Fact]
+	public void EveryShellBodyEyeWindParticleAndScoreSoundComesUp()
+	{
+		Level("Level.1-1");
+		var seen = new System.Collections.Generic.HashSet<string>();
+		for (int i = 0; i < 60; i++)
+		{
+			Application.LoadLevel("Level.1-1");
+			Do("wait 0.1");
+			Vector3 cat = Find("Player").transform.position;
+			foreach (GameObject score in GameObject.FindGameObjectsWithTag("Score")) score.transform.position = cat;
+			Do("wait 0.1");
+			seen.UnionWith(Host.Objects.Where(go => go.transform.parent && go.transform.parent.name.StartsWith("Ylitka")).Select(go => go.name));
+			seen.UnionWith(Host.Objects.Where(go => go.name.EndsWith("(Clone)") || go.GetComponent<AudioSource>() && go.GetComponent<AudioSource>().isPlaying).Select(go => go.name));
+		}
+		Assert.Superset(new System.Collections.Generic.HashSet<string> { "shell9", "body3", "eye5", "WindParticle8(Clone)", "Score.4" }, seen);
 	}
 
 	[Fact]

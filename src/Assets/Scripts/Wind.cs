@@ -62,7 +62,7 @@ public class Wind : MonoBehaviour {
         transform.localScale = new Vector3(1, 1, 1);
         for (int i = 1; i <= countParticleByLayer; i++)
         {
-            particleTmpInt = Random.Range(1, 8);
+            particleTmpInt = Random.Range(1, 9);
             if (particleTmpInt == 1)
                 particleTmp = particle1;
             else if (particleTmpInt == 2)

@@ -23,12 +23,12 @@ public class Ylitka : MonoBehaviour {
         vSMin = transform.localScale - vSLim;
 
         for (int i = 1; i <= 9; i++) { acShell[i] = GameObject.Find("/" + gameObject.name + "/shell" + i).GetComponent<ActiveControl>(); acShell[i].DeActivate(); }
-        acShell[Random.Range(1, 9)].Activate();
+        acShell[Random.Range(1, 10)].Activate();
         for (int i = 1; i <= 3; i++) { acBody[i] = GameObject.Find("/" + gameObject.name + "/body" + i).GetComponent<ActiveControl>(); acBody[i].DeActivate(); }
-        acBody[Random.Range(1, 3)].Activate();
+        acBody[Random.Range(1, 4)].Activate();
         for (int i = 1; i <= 5; i++) { acEye[i] = GameObject.Find("/" + gameObject.name + "/eye" + i).GetComponent<ActiveControl>(); acEye[i].DeActivate(); }
         int first = 1, sec = 1;
-        while (first == sec) { first = Random.Range(1, 5); sec = Random.Range(1, 5); }
+        while (first == sec) { first = Random.Range(1, 6); sec = Random.Range(1, 6); }
         acEye[first].Activate();
         acEye[sec].Activate();
     }

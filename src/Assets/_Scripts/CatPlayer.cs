@@ -369,7 +369,7 @@ public class CatPlayer : MonoBehaviour {
 			LoadVars.intScoreLvl--;
 			
 			if(Main.bSettingSound) {
-				randAudio = Random.Range(1, 4);
+				randAudio = Random.Range(1, 5);
 				if(randAudio==1) {
 					LoadVars.AudioScore1.Play();
 				} else if (randAudio==2) {
