@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -29,6 +30,16 @@ public class ScriptTests
 		Assert.Contains("utmhn=catorize.example", url);
 		Assert.Contains("utme=5(Button*Click*Rate)(5)", url);
 		Assert.Contains("utmt=event", url);
+		Assert.Matches(@"__utmz%3D\d+\.\d+\.2\.2\.2\.utmcsr", url);
+		string zone = System.Environment.GetEnvironmentVariable("TZ");
+		System.Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+		System.TimeZoneInfo.ClearCachedData();
+		try
+		{
+			long ticks = long.Parse(Regex.Match(GoogleAnalytics.LogEvent("Menu"), @"__utma%3D\d+\.\d+\.(\d+)\.").Groups[1].Value);
+			Assert.InRange(ticks, System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 5, System.DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		}
+		finally { System.Environment.SetEnvironmentVariable("TZ", zone); System.TimeZoneInfo.ClearCachedData(); }
 		CultureInfo culture = CultureInfo.CurrentCulture;
 		CultureInfo.CurrentCulture = new CultureInfo("ar-SA");
 		try { Assert.Contains("utmul=ar-SA", GoogleAnalytics.LogEvent("Menu")); }

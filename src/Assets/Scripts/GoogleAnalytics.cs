@@ -53,7 +53,7 @@ public sealed class GoogleAnalytics : MonoBehaviour
         string delim = "%7C";
         string utma = guid + "." + unique_id + "." + ticks + "." + ticks + "." + ticks + ".2" + WWW.EscapeURL(";") + WWW.EscapeURL("+");
         string utmz = "utmcsr" + eq + "(direct)" + delim + "utmccn" + eq + "(direct)" + delim + "utmcmd" + eq + "(none)" + WWW.EscapeURL(";");
-        string utmv = guid + "." + ticks + "2.2.2." + utmz;
+        string utmv = guid + "." + ticks + ".2.2.2." + utmz;
 
         if (page.Length == 0) { page = Application.loadedLevelName; };
 
@@ -108,7 +108,7 @@ public sealed class GoogleAnalytics : MonoBehaviour
 
     private static long GetEpochTime()
     {
-        DateTime dt_now = System.DateTime.Now;
+        DateTime dt_now = System.DateTime.UtcNow;
         DateTime dt_utc0 = System.Convert.ToDateTime(@"1/1/1970 0:00:00 AM", CultureInfo.InvariantCulture);
         TimeSpan t_result = dt_now.Subtract(dt_utc0);
         long ticks = (t_result.Days * 24 + t_result.Hours) * 60 * 60 + t_result.Minutes * 60 + t_result.Seconds;
