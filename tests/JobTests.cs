@@ -81,7 +81,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void SettingsAreTickedSavedAndTurnedOffAtTheNextStart()
+	public void SettingsAreTickedSavedAndKeptAtTheNextStart()
 	{
 		Menu();
 		Do("click Button:Settings", "click Checkbox.5", "click Checkbox.6", "click Checkbox.2");
@@ -98,6 +98,7 @@ public class JobTests : Play
 		Do("wait 0.1");
 		Assert.False(Main.bSettingSound);
 		Assert.False(Main.bSettingMusic);
+		Assert.True(Main.bSettingColors);
 		Assert.False(Find("Audio/Background").GetComponent<AudioSource>().isPlaying);
 	}
 
@@ -124,7 +125,8 @@ public class JobTests : Play
 		Assert.NotNull(Find("Level.1-2/level_open/star:1/star"));
 		Assert.Null(Find("Level.1-2/level_open/star:2/star"));
 		Assert.Equal("Need 16+ Stars", Find("Locked.2/Text:Need").GetComponent<TextMesh>().text);
-		Do("click next", "wait 3");
+		// a second click within 0.2 s is not taken
+		Do("click next", "click next", "wait 3");
 		Assert.Equal(2, Main.thisLocations);
 		Assert.NotNull(Find("Navigation/page2/active"));
 		Assert.True(Find("Camera/Backs/2").renderer.material.color.a > 0.2f);
@@ -193,7 +195,9 @@ public class JobTests : Play
 		Assert.Null(Find("Menu/Pause"));
 		Do("wait 1.1", "key Escape", "press 512 384", "move 312 384", "wait 0.5");
 		Assert.True(Find("Camera").transform.position.x > -100);
-		Do("release", "click Button:Sound:On");
+		Do("release", "key Escape", "click Button:Pause");
+		Assert.Equal("Pause", LoadVars.GameState);
+		Do("click Button:Sound:On");
 		Assert.False(Main.bSettingSound || Main.bSettingMusic);
 		Assert.Equal("false", PlayerPrefs.GetString("bSettingMusic"));
 		Assert.False(Main.acMusicBackgroundAS.isPlaying);
@@ -214,6 +218,7 @@ public class JobTests : Play
 		Menu();
 		Assert.Equal(102, PlayerPrefs.GetString("iSave").Split(';').Length);
 		Assert.True(PlayerPrefs.GetInt("timestampSave") > 0);
+		Assert.InRange(Main.GetCurrentUnixTimestampMillis() / 1000, PlayerPrefs.GetInt("timestampSave"), PlayerPrefs.GetInt("timestampSave") + 5);
 		Main.iSave = new int[6, 17];
 		Game.Start("Preload");
 		Do("wait 0.1");
@@ -265,6 +270,10 @@ public class JobTests : Play
 		Do("wait 3.1");
 		for (int i = 0; i < names.Length; i++) Assert.NotEqual(before[i], Find(names[i]).transform.position);
 		Assert.NotEqual(snail, Host.Objects.First(go => go.name.StartsWith("Ylitka")).transform.position);
+		Assert.Equal(Find("Player").transform.position.x, Find("Shadow").transform.position.x, 1.0);
+		Put("Jmyxa", 200, 100);
+		Do("wait 1");
+		Assert.True(Find("Jmyxa").transform.position.x < 199);
 		Assert.Equal(1000, Host.Objects.Count(go => go.name == "Particle(Clone)"));
 		Assert.Null(Find("4:3"));
 		Assert.NotEqual(new Vector3(0, 0, 70), Find("16:9/4").transform.position);

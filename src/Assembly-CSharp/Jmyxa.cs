@@ -17,14 +17,14 @@ public class Jmyxa : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(transform.position.x>vMax.x){
-			vVec.x*=-1;
+			vVec.x=-Mathf.Abs(vVec.x);
 		}else if(transform.position.x<vMin.x){
-			vVec.x*=-1;
+			vVec.x=Mathf.Abs(vVec.x);
 		}
 		if(transform.position.y>vMax.y){
-			vVec.y*=-1;	
+			vVec.y=-Mathf.Abs(vVec.y);	
 		}else if(transform.position.y<vMin.y){
-			vVec.y*=-1;
+			vVec.y=Mathf.Abs(vVec.y);
 		}
 		transform.position += vVec*Time.deltaTime;
 		

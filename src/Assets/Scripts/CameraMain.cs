@@ -132,6 +132,7 @@ public class CameraMain : MonoBehaviour
 						{
 							LoadVars.StateControl.PauseEnd();
 							Time.timeScale = 5;
+							MouseClick = Vector3.zero;
 						}
 						LastButtonTime = Time.realtimeSinceStartup;
 

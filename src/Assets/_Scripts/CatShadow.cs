@@ -14,7 +14,6 @@ public class CatShadow : MonoBehaviour {
 		if(lastObjVector3 != followObj.transform.position) {
 			Vector3 vNextPoint	= followObj.transform.position + diffPositionVector3;
 			vNextPoint.z		= transform.position.z;
-			vNextPoint 			+= new Vector3(followObj.transform.position.x, 0, 0);
 			transform.position 	= vNextPoint;
 			
 			lastObjVector3		= followObj.transform.position;

@@ -180,13 +180,13 @@ public class Main : MonoBehaviour
 		acSceneMain = GameObject.Find("Scene:Main").GetComponent<ActiveControl>();
 		acSceneLevels = GameObject.Find("Scene:Levels").GetComponent<ActiveControl>();
 
-		if (PlayerPrefs.GetString("bSettingFullBack")	== "false") { bSettingFullBack	= false; }
-		if (PlayerPrefs.GetString("bSettingColors")		== "false") { bSettingColors	= false; }
-		if (PlayerPrefs.GetString("bSettingDark")		== "false") { bSettingDark		= false; }
-		if (PlayerPrefs.GetString("bSettingWinScreen")	== "false") { bSettingWinScreen = false; }
+		if (PlayerPrefs.GetString("bSettingFullBack")	== "true") { bSettingFullBack	= true; }
+		if (PlayerPrefs.GetString("bSettingColors")		== "true") { bSettingColors	= true; }
+		if (PlayerPrefs.GetString("bSettingDark")		== "true") { bSettingDark		= true; }
+		if (PlayerPrefs.GetString("bSettingWinScreen")	== "true") { bSettingWinScreen = true; }
 		if (PlayerPrefs.GetString("bSettingSound")		== "false") { bSettingSound		= false; }
 		if (PlayerPrefs.GetString("bSettingMusic")		== "false") { bSettingMusic		= false; acMusicBackgroundAS.Stop(); } else if (!acMusicBackgroundAS.isPlaying) acMusicBackgroundAS.Play();
-		if (PlayerPrefs.GetString("bSettingDebug")		== "false") { bSettingDebug		= false; }
+		if (PlayerPrefs.GetString("bSettingDebug")		== "true") { bSettingDebug		= true; }
 		if (MenuState == "Scene:Main") { SceneMain(); AnalyticsScene(); } else SceneLevels();
 	}
 
@@ -292,12 +292,12 @@ public class Main : MonoBehaviour
 	static readonly DateTime UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
  
 	// Milliseconds
-	public static int GetCurrentUnixTimestampMillis()
+	public static long GetCurrentUnixTimestampMillis()
 	{
-		return (int)(DateTime.UtcNow - UnixEpoch).TotalMilliseconds;
+		return (long)(DateTime.UtcNow - UnixEpoch).TotalMilliseconds;
 	}
 	
-	public static DateTime DateTimeFromUnixTimestampMillis(int millis)
+	public static DateTime DateTimeFromUnixTimestampMillis(long millis)
 	{
 		return UnixEpoch.AddMilliseconds(millis);
 	}

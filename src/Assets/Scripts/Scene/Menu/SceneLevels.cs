@@ -370,8 +370,6 @@ public class SceneLevels : MonoBehaviour {
 			}
 		}
 
-		fTimeLastClick			= 0.0f;
-
 		if( transform.position.x < 0){
 			transform.position = new Vector3(0, transform.position.y, transform.position.z);
 		}
